@@ -1,0 +1,103 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class DailyRewardController : MonoBehaviour
+{
+	/// <summary>
+	/// Creating the object runs Awake, which sets instance before it is returned.
+	/// </summary>
+	public static DailyRewardController Instance
+	{
+		get
+		{
+			if (DailyRewardController.instance == null)
+			{
+				new GameObject("DailyRewardController").AddComponent<DailyRewardController>();
+			}
+			return DailyRewardController.instance;
+		}
+	}
+	private void Awake()
+	{
+		DailyRewardController.instance = this;
+	}
+	private void Start()
+	{
+		// A player with no claimed days always sees the badge, even without a stored reward time.
+		if (PlayerPrefab.GetIntValues("countDay") == 0)
+		{
+			this.imgNoti.gameObject.SetActive(true);
+		}
+		if (this.CheckNewGift() && PlayerPrefab.GetIntValues("countDay") <= 6)
+		{
+			this.imgNoti.gameObject.SetActive(true);
+		}
+	}
+	public void CheckGift()
+	{
+		int intValues = PlayerPrefab.GetIntValues("countDay");
+		PlayerPrefab.AddList2("bDay", 1, true, "lbDay");
+		Debug.Log("countList: " + PlayerPrefab.countList("lbDay"));
+		for (int i = 0; i < PlayerPrefab.countList("lbDay"); i++)
+		{
+			if (PlayerPrefab.GetValuesList("bDay", i + 1))
+			{
+				this.lBtnCliam[i].SetActive(true);
+			}
+		}
+		// intValues is read before the list update above, so it indexes the button for the next
+		// unclaimed day; the 6 cap keeps it within seven buttons.
+		if (PlayerPrefab.GetIntValues("countDay") <= 6 && this.CheckNewGift() && !this.lBtnCliam[intValues].activeSelf)
+		{
+			this.lBtnCliam[intValues].SetActive(true);
+			PlayerPrefab.AddList2("bDay", intValues + 1, true, "lbDay");
+		}
+	}
+	private bool CheckNewGift()
+	{
+		string stringValues = PlayerPrefab.GetStringValues("lastTimeReward");
+		if (stringValues != string.Empty)
+		{
+			// The stored string is DateTime ticks; a non-numeric value makes long.Parse throw.
+			long ticks = long.Parse(stringValues);
+			this.lastGiftDateTime = new DateTime(ticks);
+			// Only month and day are compared, never the year, so a later month or later day in
+			// the same month counts as a new day.
+			if (DateTime.Now.Month > this.lastGiftDateTime.Month)
+			{
+				return true;
+			}
+			if (DateTime.Now.Month == this.lastGiftDateTime.Month && DateTime.Now.Day > this.lastGiftDateTime.Day)
+			{
+				return true;
+			}
+			return false;
+		}
+		return false;
+	}
+	public void ShowInforReward(string content)
+	{
+		if (this.contentReward != null)
+		{
+			this.contentReward.text = content;
+		}
+	}
+	public void ShowInforReward(Sprite spriteGift)
+	{
+		if (this.imageCharacterGift != null)
+		{
+			this.imageCharacterGift.sprite = spriteGift;
+		}
+	}
+	private static DailyRewardController instance;
+	[SerializeField]
+	private List<GameObject> lBtnCliam;
+	public Text contentReward;
+	public Image imageCharacterGift;
+	public Image imageStartGift;
+	public Text contentReward2;
+	public DateTime lastGiftDateTime;
+	public Image imgNoti;
+	private bool CanUseGetGift;
+}

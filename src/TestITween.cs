@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// Has only an empty Start.
+/// </summary>
+public class TestITween : MonoBehaviour
+{
+	[SerializeField]
+	void Start()
+	{
+    }
+}

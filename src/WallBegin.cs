@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class WallBegin : MonoBehaviour
+{
+    private Transform trans;
+    private Player player;
+
+    void Awake()
+    {
+        player = Player.Instance;
+        trans = gameObject.transform;
+        vecDu = trans.position;
+        vecDu.x += kcDu;
+        vecDu.y = 10;
+
+        // The left wall's x becomes the level's minimum x.
+        Common.minXAndY.x = Vec3toVec2.toVector2(trans.position).x;
+
+    }
+
+    private Vector3 vecDu;
+    public float kcDu = 10;
+    void Start()
+    {
+        // Reports the left bound through DeleGetVec.
+        DeleGetVec.getVecMin(trans.position);
+    }
+
+    public static WallBegin Instance
+    {
+        get;
+        private set;
+    }
+}
