@@ -11,6 +11,7 @@ public class Log
     [Conditional("ENABLE_LOG")]
     public static void DeLog(string message)
     {
+        UnityEngine.Debug.Log(message);
     }
 
 }
