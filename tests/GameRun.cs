@@ -38,7 +38,8 @@ namespace Tests
                 {
                     if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
                 }
-                type.TypeInitializer?.Invoke(null, null);
+                // Invoke on a type initializer that already ran does nothing in .NET, so its body is called.
+                if (type.TypeInitializer != null) ((Action)Activator.CreateInstance(typeof(Action), null, type.TypeInitializer.MethodHandle.GetFunctionPointer()))();
             }
             Game.Setup();
             Game.Start();
