@@ -47,11 +47,14 @@ public class DailyRewardController : MonoBehaviour
 			}
 		}
 		// intValues is read before the list update above, so it indexes the button for the next
-		// unclaimed day; the 6 cap keeps it within seven buttons.
-		if (PlayerPrefab.GetIntValues("countDay") <= 6 && this.CheckNewGift() && !this.lBtnCliam[intValues].activeSelf)
+		// unclaimed day; the 6 cap keeps it within seven buttons. With no day claimed yet, the list
+		// update above has already claimed the first day, so the branch only records that claim.
+		if (PlayerPrefab.GetIntValues("countDay") <= 6 && (intValues == 0 || this.CheckNewGift() && !this.lBtnCliam[intValues].activeSelf))
 		{
 			this.lBtnCliam[intValues].SetActive(true);
 			PlayerPrefab.AddList2("bDay", intValues + 1, true, "lbDay");
+			PlayerPrefab.SetIntValues("countDay", intValues + 1);
+			PlayerPrefab.SetStringValues("lastTimeReward", DateTime.Now.Ticks.ToString());
 		}
 	}
 	private bool CheckNewGift()
@@ -62,17 +65,8 @@ public class DailyRewardController : MonoBehaviour
 			// The stored string is DateTime ticks; a non-numeric value makes long.Parse throw.
 			long ticks = long.Parse(stringValues);
 			this.lastGiftDateTime = new DateTime(ticks);
-			// Only month and day are compared, never the year, so a later month or later day in
-			// the same month counts as a new day.
-			if (DateTime.Now.Month > this.lastGiftDateTime.Month)
-			{
-				return true;
-			}
-			if (DateTime.Now.Month == this.lastGiftDateTime.Month && DateTime.Now.Day > this.lastGiftDateTime.Day)
-			{
-				return true;
-			}
-			return false;
+			// Calendar dates are compared, so any later day, across a month or year end, is a new day.
+			return DateTime.Now.Date > this.lastGiftDateTime.Date;
 		}
 		return false;
 	}
