@@ -67,6 +67,8 @@ namespace Example
                     Common.currLevel = int.Parse(w[1]);
                     UnityEngine.SceneManagement.SceneManager.LoadScene(2);
                     Host.Frame();
+                    // The shop's first frame: its Start runs before the next line can tap it.
+                    Host.Frame();
                     break;
                 case "pause":
                     Host.Broadcast("OnApplicationPause", true);

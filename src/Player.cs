@@ -275,15 +275,14 @@ public class Player : MonoBehaviour, IDead
         {
             if (PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) > 1)
             {
-                // Inside the per-frame branch, so this event is logged on every frame of the two
-                // second wait.
-                PlayerPrefab.AnalyticsLostLevel(Common.currLevel);
                 // timeReset counts down the pause before a life is spent; it is set back to 2 for
                 // the next death.
                 timeReset -= Time.deltaTime;
                 if (timeReset <= 0)
                 {
                     timeReset = 2f;
+                    // Logged once a loss, as the life is spent.
+                    PlayerPrefab.AnalyticsLostLevel(Common.currLevel);
                     PlayerPrefab.SetIntValues(PlayerPrefab.C_CRRHEALTH, PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) - 1);
                     Debug.Log(PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) + " Mang con");
                     // Must follow the health decrement so the refill clock is stamped with the new

@@ -276,6 +276,9 @@ namespace UnityEngine
             // A rolling circle on the ground travels its turn: x speed is the spin times radius.
             if (grounded && own is CircleCollider2D circle && rb.angularVelocity != 0)
                 v.x = -rb.angularVelocity * (float)Math.PI / 180f * circle.WorldRadius;
+            // A box on the ground slows by friction, as with Unity's default material (0.4).
+            else if (grounded && !(own is CircleCollider2D))
+                v.x = Math.Sign(v.x) * Math.Max(0, Math.Abs(v.x) - 0.4f * Math.Abs(gravity.y * rb.gravityScale) * dt);
             rb.velocity = v;
         }
 
