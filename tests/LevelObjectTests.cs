@@ -120,8 +120,8 @@ namespace Tests
             for (int i = 0; i < 30; i++)
             {
                 Wait(0.1f);
-                min = Mathf.Min(min, gear.position.x);
-                max = Mathf.Max(max, gear.position.x);
+                min = System.Math.Min(min, gear.position.x);
+                max = System.Math.Max(max, gear.position.x);
             }
             Assert.InRange(min, 88.1f, 89);
             Assert.InRange(max, 95, 95.9f);
@@ -139,10 +139,10 @@ namespace Tests
             for (int i = 0; i < 80; i++)
             {
                 Wait(0.1f);
-                x[0] = Mathf.Min(x[0], walker.position.x);
-                x[1] = Mathf.Max(x[1], walker.position.x);
-                x[2] = Mathf.Min(x[2], roller.position.x);
-                x[3] = Mathf.Max(x[3], roller.position.x);
+                x[0] = System.Math.Min(x[0], walker.position.x);
+                x[1] = System.Math.Max(x[1], walker.position.x);
+                x[2] = System.Math.Min(x[2], roller.position.x);
+                x[3] = System.Math.Max(x[3], roller.position.x);
             }
             Assert.InRange(x[0], 30.6f, 31.5f);
             Assert.InRange(x[1], 37.5f, 38.4f);

@@ -33,24 +33,8 @@ namespace UnityEngine
         public static T Instantiate<T>(T original) where T : Object => Host.Instantiate(original, null, null);
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object =>
             Host.Instantiate(original, position, rotation);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object
-        {
-            T copy = Host.Instantiate(original, null, null);
-            Host.GameObjectOf(copy).transform.SetParent(parent, false);
-            return copy;
-        }
         public static void Destroy(Object obj, float t = 0f) => Host.Destroy(obj, t);
         public static void DontDestroyOnLoad(Object target) => Host.GameObjectOf(target).keepOnLoad = true;
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Host.SceneObjects)
-            {
-                if (!go.activeInHierarchy) continue;
-                foreach (Component c in go.components)
-                    if (c is T t) return t;
-            }
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -89,7 +73,6 @@ namespace UnityEngine
         public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && !destroyed && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-        public bool CompareTag(string t) => tag == t;
 
         public void SetActive(bool value)
         {
@@ -130,18 +113,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public T GetComponentInChildren<T>()
-        {
-            T own = GetComponent<T>();
-            if (own != null) return own;
-            foreach (Transform child in transform.children)
-            {
-                T found = child.gameObject.GetComponentInChildren<T>();
-                if (found != null) return found;
-            }
-            return default;
-        }
-
         public T GetComponentInParent<T>()
         {
             for (Transform t = transform; t != null; t = t.parent)
@@ -168,11 +139,6 @@ namespace UnityEngine
             return list.ToArray();
         }
 
-        public static GameObject FindWithTag(string tag)
-        {
-            GameObject[] all = FindGameObjectsWithTag(tag);
-            return all.Length > 0 ? all[0] : null;
-        }
     }
 
     public class Component : Object
@@ -183,10 +149,7 @@ namespace UnityEngine
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public Component GetComponent(Type type) => gameObject.GetComponent(type);
-        public T[] GetComponents<T>() => gameObject.GetComponents<T>();
-        public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
         public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-        public bool CompareTag(string t) => gameObject.tag == t;
     }
 
     public class Behaviour : Component
@@ -202,7 +165,6 @@ namespace UnityEngine
                 if (this is MonoBehaviour && gameObject != null) Host.Sync(gameObject);
             }
         }
-        public bool isActiveAndEnabled => enabledFlag && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -210,9 +172,6 @@ namespace UnityEngine
         internal bool awoken, started, live;
 
         public void Invoke(string methodName, float time) => Host.AddInvoke(this, methodName, time);
-        public void CancelInvoke() => Host.CancelInvokes(this, null);
-        public void CancelInvoke(string methodName) => Host.CancelInvokes(this, methodName);
-        public static void print(object message) => Debug.Log(message);
     }
 
     public class ScriptableObject : Object
@@ -258,11 +217,9 @@ namespace UnityEngine
         }
         public Quaternion localRotation { get => localRot; set => localRot = value; }
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-        public Vector3 localEulerAngles { get => localRot.eulerAngles; set => localRot = Quaternion.Euler(value); }
         public Vector3 localScale { get => localScl; set => localScl = value; }
         public Vector3 lossyScale => parent == null ? localScl : Vector3.Scale(parent.lossyScale, localScl);
         public Vector3 right => rotation * Vector3.right;
-        public Vector3 up => rotation * Vector3.up;
 
         public Vector3 TransformPoint(Vector3 p) => position + rotation * Vector3.Scale(lossyScale, p);
         public Vector3 InverseTransformPoint(Vector3 p)
@@ -277,9 +234,6 @@ namespace UnityEngine
         public void Rotate(Vector3 eulers) => localRot = localRot * Quaternion.Euler(eulers);
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z));
 
-        public int childCount => children.Count;
-        public Transform GetChild(int index) => children[index];
-        public Transform Find(string childName) => children.Find(c => c.name == childName);
         public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
     }
 
@@ -289,14 +243,10 @@ namespace UnityEngine
         public Vector2 sizeDelta = new Vector2(100, 100);
         public Vector2 anchoredPosition { get => localPos; set => localPos = new Vector3(value.x, value.y, localPos.z); }
         public Vector3 anchoredPosition3D { get => localPos; set => localPos = value; }
-        public Rect rect => new Rect(-sizeDelta.x / 2, -sizeDelta.y / 2, sizeDelta.x, sizeDelta.y);
     }
 
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Method)]
     public sealed class SerializeField : Attribute { }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class HideInInspector : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class CreateAssetMenuAttribute : Attribute

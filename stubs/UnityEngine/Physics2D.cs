@@ -44,7 +44,7 @@ namespace UnityEngine
 
     public class BoxCollider2D : Collider2D
     {
-        public Vector2 size = Vector2.one;
+        public Vector2 size = new Vector2(1, 1);
         internal override void Box(out Vector2 min, out Vector2 max)
         {
             Vector3 s = transform.lossyScale;
@@ -97,7 +97,6 @@ namespace UnityEngine
         public float angularDrag = 0.05f;
         public float gravityScale = 1f;
         public RigidbodyType2D bodyType;
-        public bool isKinematic { get => bodyType == RigidbodyType2D.Kinematic; set => bodyType = value ? RigidbodyType2D.Kinematic : RigidbodyType2D.Dynamic; }
         internal Vector2 force;
         internal float torque;
 
@@ -116,7 +115,6 @@ namespace UnityEngine
     public struct ContactPoint2D
     {
         public Vector2 point;
-        public Vector2 normal;
     }
 
     public class Collision2D

@@ -21,7 +21,6 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
-        public bool flipX;
     }
 
     public class Animator : Behaviour
@@ -86,8 +85,6 @@ namespace UnityEngine
             isPlaying = clip != null;
             Host.Say("[audio] " + clip?.name + (loop ? " (loop)" : "") + (mute ? " (muted)" : ""));
         }
-
-        public void Stop() => isPlaying = false;
 
         public void PlayOneShot(AudioClip oneShot) => Host.Say("[audio] " + oneShot?.name + (mute ? " (muted)" : ""));
     }

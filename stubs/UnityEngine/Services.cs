@@ -14,9 +14,6 @@ namespace UnityEngine
         public static float timeScale = 1f;
         public static float fixedDeltaTime = 0.02f;
         public static float time { get; private set; }
-        public static float unscaledTime { get; private set; }
-        public static float realtimeSinceStartup => unscaledTime;
-        public static int frameCount { get; private set; }
         public static float deltaTime => inFixedStep ? fixedDeltaTime : frameDelta * timeScale;
         public static float unscaledDeltaTime => frameDelta;
 
@@ -25,15 +22,12 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             time += frameDelta * timeScale;
-            unscaledTime += frameDelta;
-            frameCount++;
         }
 
         internal static void Reset()
         {
             timeScale = 1f;
-            time = unscaledTime = 0;
-            frameCount = 0;
+            time = 0;
             frameDelta = 0;
             inFixedStep = false;
         }
@@ -68,15 +62,11 @@ namespace UnityEngine
 
         public static Vector3 mousePosition;
 
-        public static bool GetKey(KeyCode key) => held.Contains(key);
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
         public static bool GetKeyUp(KeyCode key) => up.Contains(key);
-        public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
         public static bool GetMouseButtonDown(int button) => button == 0 && mouseDown;
-        public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
         public static int touchCount => frameTouches.Length;
         public static Touch GetTouch(int index) => frameTouches[index];
-        public static Touch[] touches => frameTouches;
 
         /// <summary>Host side: holds or releases a key from the next frame on.</summary>
         public static void SetKey(KeyCode key, bool isDown)
@@ -162,7 +152,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Host.Say("[log] " + message);
-        public static void LogWarning(object message) => Host.Say("[warning] " + message);
         public static void LogError(object message) => Host.Say("[log error] " + message);
     }
 
@@ -224,7 +213,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "") =>
             Values.TryGetValue(key, out string s) ? s : defaultValue;
 
-        public static bool HasKey(string key) => Values.ContainsKey(key);
 
         /// <summary>Host side: the values as saved, for the example's "show".</summary>
         public static IReadOnlyDictionary<string, string> All => Values;
@@ -236,7 +224,6 @@ namespace UnityEngine
     {
         /// <summary>What the host registered under that path, else null.</summary>
         public static T Load<T>(string path) where T : Object => Host.LoadResource(path) as T;
-        public static Object Load(string path) => Host.LoadResource(path);
     }
 }
 

@@ -68,7 +68,6 @@ namespace UnityEngine.EventSystems
 
     public class EventSystem : Behaviour
     {
-        public static EventSystem current { get; set; }
     }
 
     public class BaseEventData
