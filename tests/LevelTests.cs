@@ -199,6 +199,9 @@ namespace Tests
             Input("tap UIController.ClickOnBtnPause", "tap UIController.ClickBtnBackMenuChooseLevel", "wait 1.2");
             Assert.Equal(1, Host.ActiveSceneIndex);
             Assert.Equal(0, Saved("sounded"));
+            // The next level starts muted.
+            Play(1);
+            Assert.True(Said("[audio] music_section1 (loop) (muted)"));
         }
 
         [Fact]
