@@ -128,28 +128,23 @@ namespace Example
         static void Click(float x, float y)
         {
             Vector2 p = new Vector2(x, y);
-            Input.SetMouse(true, p);
-            Input.SetTouch(TouchPhase.Began, p);
-            Host.Frame();
-            Input.SetMouse(false, p);
-            Input.SetTouch(TouchPhase.Ended, p);
-            Host.Frame();
+            Pointer(TouchPhase.Began, p);
+            Pointer(TouchPhase.Ended, p);
         }
 
         static void Swipe(Vector2 from, Vector2 to)
         {
-            Input.SetMouse(true, from);
-            Input.SetTouch(TouchPhase.Began, from);
-            Host.Frame();
-            for (int i = 1; i <= 10; i++)
-            {
-                Vector2 p = from + (to - from) * (i / 10f);
-                Input.SetMouse(true, p);
-                Input.SetTouch(TouchPhase.Moved, p);
-                Host.Frame();
-            }
-            Input.SetMouse(false, to);
-            Input.SetTouch(TouchPhase.Ended, to);
+            Pointer(TouchPhase.Began, from);
+            for (int i = 1; i <= 10; i++) Pointer(TouchPhase.Moved, from + (to - from) * (i / 10f));
+            Pointer(TouchPhase.Ended, to);
+        }
+
+        /// <summary>One frame of the finger at p: the touch in that phase and the mouse button
+        /// held until it ends.</summary>
+        static void Pointer(TouchPhase phase, Vector2 p)
+        {
+            Input.SetMouse(phase != TouchPhase.Ended, p);
+            Input.SetTouch(phase, p);
             Host.Frame();
         }
 

@@ -44,6 +44,23 @@ namespace Tests
             return N(p.x) + " " + N(p.y);
         }
 
+        /// <summary>The least and greatest x of each transform over that many tenths of a second.</summary>
+        static float[] Spans(int tenths, params Transform[] ts)
+        {
+            float[] x = new float[ts.Length * 2];
+            for (int j = 0; j < ts.Length; j++) (x[2 * j], x[2 * j + 1]) = (float.MaxValue, float.MinValue);
+            for (int i = 0; i < tenths; i++)
+            {
+                Wait(0.1f);
+                for (int j = 0; j < ts.Length; j++)
+                {
+                    x[2 * j] = System.Math.Min(x[2 * j], ts[j].position.x);
+                    x[2 * j + 1] = System.Math.Max(x[2 * j + 1], ts[j].position.x);
+                }
+            }
+            return x;
+        }
+
         static void Near(Transform t, float x, float y)
         {
             Assert.Equal(x, t.localPosition.x, 0.2f);
@@ -116,15 +133,9 @@ namespace Tests
             Fresh();
             Play();
             Transform gear = Obj("Gear").transform;
-            float min = 99, max = 0;
-            for (int i = 0; i < 30; i++)
-            {
-                Wait(0.1f);
-                min = System.Math.Min(min, gear.position.x);
-                max = System.Math.Max(max, gear.position.x);
-            }
-            Assert.InRange(min, 88.1f, 89);
-            Assert.InRange(max, 95, 95.9f);
+            float[] x = Spans(30, gear);
+            Assert.InRange(x[0], 88.1f, 89);
+            Assert.InRange(x[1], 95, 95.9f);
             HeroAt(gear.position.x);
             Assert.Equal(State.CharacterState.DEAD, HeroState);
         }
@@ -134,16 +145,7 @@ namespace Tests
         {
             Fresh();
             Play();
-            Transform walker = Obj("Enemy(Clone)").transform, roller = Obj("EnemyManager").transform;
-            float[] x = { 99, 0, 999, 0 };
-            for (int i = 0; i < 80; i++)
-            {
-                Wait(0.1f);
-                x[0] = System.Math.Min(x[0], walker.position.x);
-                x[1] = System.Math.Max(x[1], walker.position.x);
-                x[2] = System.Math.Min(x[2], roller.position.x);
-                x[3] = System.Math.Max(x[3], roller.position.x);
-            }
+            float[] x = Spans(80, Obj("Enemy(Clone)").transform, Obj("EnemyManager").transform);
             Assert.InRange(x[0], 30.6f, 31.5f);
             Assert.InRange(x[1], 37.5f, 38.4f);
             Assert.InRange(x[2], 99.6f, 101.5f);

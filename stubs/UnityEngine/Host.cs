@@ -55,8 +55,8 @@ namespace UnityEngine
             PlayerPrefs.Reset();
             LeanTween.Reset();
             Application.ResetStandIn();
-            foreach (Type t in typeof(Host).Assembly.GetTypes())
-                t.GetMethod("ResetStandIn", BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public)?.Invoke(null, null);
+            Facebook.Unity.FB.ResetStandIn();
+            Purchasing.StandInStore.ResetStandIn();
         }
 
         public static void AddScene(int buildIndex, Action build) => builders[buildIndex] = build;
@@ -113,15 +113,15 @@ namespace UnityEngine
             {
                 fixedClock -= Time.fixedDeltaTime;
                 Time.inFixedStep = true;
-                Broadcast("FixedUpdate");
+                Tick("FixedUpdate");
                 Physics2D.Step(Time.fixedDeltaTime);
                 Time.inFixedStep = false;
                 RunStarts();
             }
-            Broadcast("Update");
+            Tick("Update");
             RunInvokes();
             LeanTween.Step();
-            Broadcast("LateUpdate");
+            Tick("LateUpdate");
             RunDestroys();
             Input.EndFrame();
             Time.EndFrame();
@@ -136,8 +136,14 @@ namespace UnityEngine
         /// <summary>Sends a message to every live script, e.g. OnApplicationPause or OnApplicationQuit.</summary>
         public static void Broadcast(string message, params object[] args)
         {
+            foreach (MonoBehaviour mb in LiveScripts()) Send(mb, message, args);
+        }
+
+        /// <summary>A frame's message, only to the live scripts that have had their Start.</summary>
+        static void Tick(string message)
+        {
             foreach (MonoBehaviour mb in LiveScripts())
-                if (mb.started || message.StartsWith("OnApplication")) Send(mb, message, args);
+                if (mb.started) Send(mb, message);
         }
 
         static List<MonoBehaviour> LiveScripts()
@@ -310,7 +316,7 @@ namespace UnityEngine
                     {
                         f.SetValue(c, mapped);
                     }
-                    else if (value is Array array && !(value is float[]) && !(value is int[]))
+                    else if (value is Array array)
                     {
                         Array copy = (Array)array.Clone();
                         for (int i = 0; i < copy.Length; i++)

@@ -243,7 +243,7 @@ namespace UnityEngine
                 if (rb == null || rb.bodyType == RigidbodyType2D.Static) continue;
                 Move(rb, dt, solids);
             }
-            SendContacts(Colliders());
+            SendContacts(colliders);
         }
 
         static void Move(Rigidbody2D rb, float dt, List<Collider2D> solids)

@@ -160,22 +160,20 @@ namespace UnityEngine
     public static class PlayerPrefs
     {
         static Dictionary<string, string> values;
-        static string loadedFrom;
+        static string filePath;
 
-        static string FilePath => Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
-
+        /// <summary>Read at the first use after a start (or the host's reset).</summary>
         static Dictionary<string, string> Values
         {
             get
             {
-                string path = FilePath;
-                if (values == null || loadedFrom != path)
+                if (values == null)
                 {
                     values = new Dictionary<string, string>();
-                    loadedFrom = path;
-                    if (File.Exists(path))
+                    filePath = Path.Combine(Application.persistentDataPath, "PlayerPrefs.txt");
+                    if (File.Exists(filePath))
                     {
-                        foreach (string line in File.ReadAllLines(path))
+                        foreach (string line in File.ReadAllLines(filePath))
                         {
                             int eq = line.IndexOf('=');
                             if (eq > 0) values[line.Substring(0, eq)] = line.Substring(eq + 1);
@@ -194,10 +192,10 @@ namespace UnityEngine
 
         public static void Save()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
             List<string> lines = new List<string>();
             foreach (var kv in Values) lines.Add(kv.Key + "=" + kv.Value);
-            File.WriteAllLines(FilePath, lines);
+            Directory.CreateDirectory(Path.GetDirectoryName(filePath));
+            File.WriteAllLines(filePath, lines);
         }
 
         public static void SetInt(string key, int value) => Put(key, value.ToString(CultureInfo.InvariantCulture));
