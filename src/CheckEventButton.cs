@@ -45,22 +45,22 @@ public class CheckEventButton : MonoBehaviour, IDragHandler, IPointerDownHandler
     }
 
     /// <summary>
-    /// A flag clears only when the release point lies inside that button. Releasing outside leaves
-    /// it set.
+    /// A flag clears when the press point of the lifted pointer lies inside that button, wherever
+    /// the finger is released.
     /// </summary>
     public virtual void OnPointerUp(PointerEventData ped)
     {
-        if (RectTransformUtility.RectangleContainsScreenPoint(btnLeft.rectTransform, ped.position, ped.pressEventCamera))
+        if (RectTransformUtility.RectangleContainsScreenPoint(btnLeft.rectTransform, ped.pressPosition, ped.pressEventCamera))
         {
             bLeft = false;
         }
 
-        if (RectTransformUtility.RectangleContainsScreenPoint(btnRigth.rectTransform, ped.position, ped.pressEventCamera))
+        if (RectTransformUtility.RectangleContainsScreenPoint(btnRigth.rectTransform, ped.pressPosition, ped.pressEventCamera))
         {
             bRight = false;
         }
 
-        if (RectTransformUtility.RectangleContainsScreenPoint(btnJump.rectTransform, ped.position, ped.pressEventCamera))
+        if (RectTransformUtility.RectangleContainsScreenPoint(btnJump.rectTransform, ped.pressPosition, ped.pressEventCamera))
         {
             bJump = false;
         }

@@ -446,9 +446,10 @@ public class HomeControler : MonoBehaviour
     {
         // Two full turns of the gear, in the same 0.35 s as the slide-out.
         LeanTween.rotateAround(recSeting, Vector3.back, 720, 0.35f);
-        // Buttons are activated before sliding so they are visible while moving.
+        // Buttons are activated before sliding so they are visible while moving; restore only while
+        // ads are not bought, as Start leaves it.
         btnFB.gameObject.SetActive(true);
-        btnRestore.gameObject.SetActive(true);
+        btnRestore.gameObject.SetActive(!PlayerPrefab.GetBoolValues("noAds"));
         btnSound.gameObject.SetActive(true);
         // Fans out to y 150 (sound), 240 (Facebook) and 330 (restore).
         LeanTween.moveY(recSound, 150, 0.35f);

@@ -33,7 +33,8 @@ public class MovingPadButton : MonoBehaviour
                 if (pad != null)
                 {
                     pad.canMove = true;
-                    pad.fireLeft.SetActive(true);
+                    // The fire behind the first leg: the right one when reverse starts it leftwards.
+                    (pad.reverse ? pad.fireRight : pad.fireLeft).SetActive(true);
                     // Sinks the button 0.15 units to show it as pressed.
                     this.gameObject.transform.Translate(0, -0.15f, 0);
                 }

@@ -283,11 +283,11 @@ public class Player : MonoBehaviour, IDead
                     timeReset = 2f;
                     // Logged once a loss, as the life is spent.
                     PlayerPrefab.AnalyticsLostLevel(Common.currLevel);
+                    // Must precede the health decrement, so the time since the last stamp refills
+                    // the lives held before this loss and cannot win the lost one back.
+                    LastTime();
                     PlayerPrefab.SetIntValues(PlayerPrefab.C_CRRHEALTH, PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) - 1);
                     Debug.Log(PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) + " Mang con");
-                    // Must follow the health decrement so the refill clock is stamped with the new
-                    // life count.
-                    LastTime();
                     DeleAll.showGameOverPanel();
                     if (rb2D.velocity != Vector2.zero)
                     {
@@ -318,8 +318,8 @@ public class Player : MonoBehaviour, IDead
                     {
                         rb2D.velocity = Vector2.zero;
                     }
-                    PlayerPrefab.SetIntValues(PlayerPrefab.C_CRRHEALTH, PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) - 1);
                     LastTime();
+                    PlayerPrefab.SetIntValues(PlayerPrefab.C_CRRHEALTH, PlayerPrefab.GetIntValues(PlayerPrefab.C_CRRHEALTH) - 1);
                     DeleAll.showGameOverPanel();
                     Common.IsDead = false;
                     GetComponent<Collider2D>().enabled = true;

@@ -254,8 +254,8 @@ public class ShopController : MonoBehaviour
     }
 
     /// <summary>
-    /// Buys the item chosen in ShowDilogTB if enough stars are held; on too few stars shows the
-    /// failure popup instead and takes nothing.
+    /// Buys the item chosen in ShowDilogTB if enough stars are held; on too few stars, or an unlock
+    /// with the next level already open, shows the failure popup instead and takes nothing.
     /// </summary>
     public void ClickYesButton()
     {
@@ -264,7 +264,9 @@ public class ShopController : MonoBehaviour
             switch (buttonItemClick)
             {
                 case ButtonItemClick.UNLOCK:
-                    if (currStartValue >= Common.unlockLevelPrice)
+                    // Sold only while this is the furthest level reached, so a repeated Yes does not
+                    // charge again for a level already unlocked.
+                    if (currStartValue >= Common.unlockLevelPrice && PlayerPrefab.countList("countListSTTLevel") == Common.currLevel)
                     {
                         currStartValue -= Common.unlockLevelPrice;
                         // Appends a level entry only when the list ends exactly at the current
@@ -441,9 +443,9 @@ public class ShopController : MonoBehaviour
     float CheckTime()
     {
         ulong lastTime = 0;
-        float timeSave = 0;
+        float timeSave = 300;
         // With no saved "lastTime" the offline step is skipped and the returned countdown is the
-        // saved timer, or 0 if none.
+        // saved timer, or a full 300 s period if none.
         if (PlayerPrefab.GetStringValues("lastTime") != "")
         {
             lastTime = ulong.Parse(PlayerPrefab.GetStringValues("lastTime"));

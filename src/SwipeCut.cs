@@ -62,7 +62,7 @@ public class SwipeCut : MonoBehaviour
                     setPoints();
                 }
             }
-            if (touch.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 isPressed = false;
                 // Clears the path so the next swipe starts fresh.

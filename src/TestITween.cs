@@ -5,7 +5,6 @@ using UnityEngine;
 /// </summary>
 public class TestITween : MonoBehaviour
 {
-	[SerializeField]
 	void Start()
 	{
     }

@@ -140,7 +140,11 @@ public class UIController : MonoBehaviour {
         if (PlayerPrefab.GetIntValues("startValue") >= Common.unlockLevelPrice && Common.currLevel < 60)
         {
             PlayerPrefab.SetIntValues("startValue", PlayerPrefab.GetIntValues("startValue") - Common.unlockLevelPrice);
-            PlayerPrefab.AddList("Level ", true, "countListSTTLevel");
+            // Only the furthest level reached opens a new one; a skipped replay opens nothing.
+            if (PlayerPrefab.countList("countListSTTLevel") == Common.currLevel)
+            {
+                PlayerPrefab.AddList("Level ", true, "countListSTTLevel");
+            }
             Destination.Instance.EndLevel();
         }
     }
@@ -159,11 +163,13 @@ public class UIController : MonoBehaviour {
     }
 
     void ExitDialogNL() {
-        // Time resumes and the pause button returns only after the closing tween ends. The tween
-        // ignores time scale so it can run while paused.
+        // Time resumes and the pause button returns only after the closing tween ends, and not at
+        // all under the game-over panel that No and Exit open. The tween ignores time scale so it
+        // can run while paused.
         LeanTween.scale(dialogUnlockNextLevel.GetComponent<RectTransform>(), Vector3.zero, 0.5f).setEase(LeanTweenType.easeInOutBack).setIgnoreTimeScale(true).setFrom(Vector3.one).setOnComplete(() => {
-            Time.timeScale = 1;
             dialogUnlockNextLevel.SetActive(false);
+            if (panelGameOver.activeSelf) return;
+            Time.timeScale = 1;
             GoogleAdmob.ShowHideBanner(TypeBanner.BOTTOM, StatusBanner.HIDE);
             btnPause.SetActive(true);
         });
@@ -189,6 +195,7 @@ public class UIController : MonoBehaviour {
     }
 
     public void ShowPanelWin() {
+        PlayerPrefab.SetBoolValues("sounded", isSounded);
         Time.timeScale = 0;
         panelWin.SetActive(true);
         LeanTween.scale(panelWin.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutBack).setIgnoreTimeScale(true).setFrom(Vector3.zero).setOnComplete(() => {

@@ -7,6 +7,7 @@ public class WallBegin : MonoBehaviour
 
     void Awake()
     {
+        Instance = this;
         player = Player.Instance;
         trans = gameObject.transform;
         vecDu = trans.position;

@@ -206,10 +206,10 @@ namespace Tests
             c.OnPointerDown(At(120, 80));
             c.OnPointerDown(At(1800, 140));
             Assert.Equal("TrueFalseTrue", Flags());
-            c.OnPointerUp(At(960, 540));
             c.OnPointerExit(At(1790, 60));
             Assert.Equal("TrueFalseFalse", Flags());
-            c.OnPointerUp(At(90, 110));
+            // The finger pressed on Left slides off and lifts outside every button.
+            c.OnPointerUp(new PointerEventData(null) { position = new Vector2(960, 540), pressPosition = new Vector2(120, 80) });
             Assert.Equal("FalseFalseFalse", Flags());
         }
 

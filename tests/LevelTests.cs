@@ -81,6 +81,8 @@ namespace Tests
             Assert.Equal(23f, Hero.position.x, 2);
             Assert.Equal(0, Saved("hoiSinh"));
             Assert.Equal("", T("TxtHS"));
+            // Twenty minutes at full health since the clock was stamped: the loss still costs a life.
+            PlayerPrefs.SetString("lastTime", System.DateTime.Now.AddMinutes(-20).Ticks.ToString());
             string stamp = PlayerPrefs.GetString("lastTime");
             At(27, 1, 1);
             Assert.Equal(State.CharacterState.DEAD, HeroState);
@@ -104,6 +106,8 @@ namespace Tests
             Fresh();
             Play(1);
             PlayerPrefs.SetInt("startValue", stars);
+            // A replay of level 1 with five open: skipping it opens no further level.
+            PlayerPrefs.SetInt("countListSTTLevel", 5);
             for (int i = 0; i < 3; i++)
             {
                 if (i > 0) Input("tap UIController.ClickBtnReturn");
@@ -118,6 +122,10 @@ namespace Tests
             Assert.Equal(stars >= 20 ? 2 : 1, Common.currLevel);
             Assert.Equal(stars >= 20 ? 5 : 10, Saved("startValue"));
             Assert.Equal(stars < 20, Shown("PanelGameOver"));
+            // Under the game-over panel the game stays stopped, without the pause button.
+            Assert.Equal(stars < 20 ? 0 : 1, Time.timeScale);
+            Assert.Equal(stars >= 20, Shown("BtnPause"));
+            Assert.Equal(5, Saved("countListSTTLevel"));
         }
 
         [Fact]

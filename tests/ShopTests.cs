@@ -29,8 +29,6 @@ namespace Tests
         {
             Fresh();
             PlayerPrefs.SetInt("firstTime", 0);
-            // A saved clock, else the first frame adds a life at once.
-            PlayerPrefs.SetFloat("timer", 300);
             Input("level 1", "wait 1");
             Assert.Equal("10", T("TxtStar"));
             Assert.Equal("10", T("TxtDiamond"));
@@ -57,6 +55,17 @@ namespace Tests
             Assert.Equal(1, Saved("hoiSinh"));
             Input("wait 2.5");
             Assert.False(Shown("DialogMuaThatBai"));
+        }
+
+        [Fact]
+        public void UnlockIsChargedOnceForALevel()
+        {
+            Open(10, -1, 45);
+            Input("tap ShopController.ShowDilogTB btnItemKhoa", "wait 1",
+                "tap ShopController.ClickYesButton", "tap ShopController.ClickYesButton");
+            Assert.Equal("25", T("TxtStar"));
+            Assert.True(Shown("DialogMuaThatBai"));
+            Assert.Equal(2, Saved("countListSTTLevel"));
         }
 
         [Fact]

@@ -245,7 +245,7 @@ namespace UnityEngine
         public Vector3 anchoredPosition3D { get => localPos; set => localPos = value; }
     }
 
-    [AttributeUsage(AttributeTargets.Field | AttributeTargets.Method)]
+    [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class)]

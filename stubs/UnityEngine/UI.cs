@@ -79,6 +79,7 @@ namespace UnityEngine.EventSystems
     {
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
         public Vector2 position;
+        public Vector2 pressPosition;
         public Camera pressEventCamera;
     }
 }
