@@ -255,7 +255,7 @@ public class ShopController : MonoBehaviour
 
     /// <summary>
     /// Buys the item chosen in ShowDilogTB if enough stars are held; on too few stars, or an unlock
-    /// with the next level already open, shows the failure popup instead and takes nothing.
+    /// away from the furthest level reached, shows the failure popup instead and takes nothing.
     /// </summary>
     public void ClickYesButton()
     {
