@@ -6,8 +6,8 @@ namespace Example
     /// <summary>
     /// The maps "AssetsData/level 1" to "AssetsData/level 60", all alike: one long ground from
     /// x -5 to 160 with its top at y 0, WallBegin at x -5 and WallEnd at x 160; the start, three
-    /// stars, a step, a checkpoint, a spike and a walking enemy within x 0 to 40; the level objects
-    /// of job L10 (LevelObjects) within x 45 to 145; the destination at x 150.
+    /// stars, a step, a checkpoint, a spike and a walking enemy within x 0 to 40; the other level
+    /// objects (LevelObjects) within x 45 to 145; the destination at x 150.
     /// </summary>
     public static class LevelLayout
     {

@@ -4,7 +4,7 @@ using UnityEngine;
 namespace Example
 {
     /// <summary>
-    /// The level objects of job L10 the main layout lacks, one of each, placed along the hero's way
+    /// The level objects the main layout lacks, one of each, placed along the hero's way
     /// (x 45 to 145) in every map. Their prefabs are built once and stay assets.
     /// </summary>
     public static class LevelObjects

@@ -9,7 +9,7 @@ using static Tests.GameRun;
 
 namespace Tests
 {
-    /// <summary>The level objects of job L10 as a map holds them, and the touch helpers of O1.</summary>
+    /// <summary>The level objects as a map holds them, and the touch helpers.</summary>
     public class LevelObjectTests
     {
         static object F(object o, string field) => o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);

@@ -7,7 +7,7 @@ using static Tests.GameRun;
 
 namespace Tests
 {
-    /// <summary>The level screen (scene 3) of jobs L1 to L9, reached through the shop.</summary>
+    /// <summary>The level screen (scene 3), reached through the shop.</summary>
     public class LevelTests
     {
         static Transform Hero => Player.Instance.transform;
