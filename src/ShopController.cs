@@ -72,15 +72,15 @@ public class ShopController : MonoBehaviour
         btHS = btnBuyHoiSinh.gameObject.GetComponent<ButtonItem>();
         btUL = btnBuyUnLock.gameObject.GetComponent<ButtonItem>();
 
-        // Only takes the saved character index when it is no greater than the sprite count; Testtt
-        // then bounds-checks it again.
+        // Only takes the saved character index when it is no greater than the sprite count;
+        // ShowPlayer then bounds-checks it again.
         if (lSprite.Count >= PlayerPrefab.GetIntValues("indexPlayerChoosed"))
         {
             indexSprite = PlayerPrefab.GetIntValues("indexPlayerChoosed");
         }
         if (lSprite != null)
         {
-            Testtt(PlayerPrefab.GetIntValues("indexPlayerChoosed"));
+            ShowPlayer(PlayerPrefab.GetIntValues("indexPlayerChoosed"));
         }
 
         if (currHealth >= 10)
@@ -164,7 +164,7 @@ public class ShopController : MonoBehaviour
             Common.isClick = true;
             SoundManager.PlaySound("sound_click", true, false);
             dilogTB.SetActive(true);
-            LeanTween.scale(dilogTB.GetComponent<RectTransform>(), new Vector3(1, 1, 1), 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
+            LeanTween.scale(dilogTB.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
                 () =>
                 {
                     Common.isClick = false;
@@ -220,7 +220,7 @@ public class ShopController : MonoBehaviour
         {
             Common.isClick = true;
             SoundManager.PlaySound("sound_click", true, false);
-            LeanTween.scale(dilogTB.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
+            LeanTween.scale(dilogTB.GetComponent<RectTransform>(), Vector3.zero, 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
                 () =>
                 {
                     dilogTB.SetActive(false);
@@ -237,10 +237,10 @@ public class ShopController : MonoBehaviour
     {
 
         dialogMuaThatBai.SetActive(true);
-        LeanTween.scale(dialogMuaThatBai.GetComponent<RectTransform>(), new Vector3(1, 1, 1), 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
+        LeanTween.scale(dialogMuaThatBai.GetComponent<RectTransform>(), Vector3.one, 0.5f).setEase(LeanTweenType.easeInOutBack).setOnComplete(
             () =>
             {
-                LeanTween.scale(dialogMuaThatBai.GetComponent<RectTransform>(), new Vector3(0, 0, 0), 0.5f).setEase(LeanTweenType.easeInOutBack).
+                LeanTween.scale(dialogMuaThatBai.GetComponent<RectTransform>(), Vector3.zero, 0.5f).setEase(LeanTweenType.easeInOutBack).
                 setDelay(2).
                 setOnComplete(
                     () =>
@@ -320,7 +320,7 @@ public class ShopController : MonoBehaviour
                     {
                         currStartValue -= Common.lPlayerPrice[indexSprite - 1];
                         PlayerPrefab.AddList2("Player ", indexSprite, true, "listPlayer");
-                        Testtt(indexSprite);
+                        ShowPlayer(indexSprite);
                         PlayerPrefab.AnalyticsMuaVatPham("Player" + indexSprite);
 
                     }
@@ -350,7 +350,7 @@ public class ShopController : MonoBehaviour
             {
                 // The values are saved just after the scene switch is requested, so they are
                 // written before the next scene loads.
-                Common.SwitchScene(Common.indexMainScene, panelChe.gameObject.GetComponent<RectTransform>());
+                Common.SwitchScene(Common.indexMainScene, panelChe.GetComponent<RectTransform>());
                 PlayerPrefab.SetIntValues("startValue", currStartValue);
                 PlayerPrefab.SetIntValues("diamoValue", currDiamoValue);
                 PlayerPrefab.SetIntValues("currHealth", currHealth);
@@ -372,7 +372,7 @@ public class ShopController : MonoBehaviour
         {
             Common.isClick = true;
             SoundManager.PlaySound("sound_click", true, false);
-            Common.SwitchScene(Common.indexChooseMapScene, panelChe.gameObject.GetComponent<RectTransform>());
+            Common.SwitchScene(Common.indexChooseMapScene, panelChe.GetComponent<RectTransform>());
             PlayerPrefab.SetIntValues("startValue", currStartValue);
             PlayerPrefab.SetIntValues("diamoValue", currDiamoValue);
             PlayerPrefab.SetIntValues("currHealth", currHealth);
@@ -398,25 +398,26 @@ public class ShopController : MonoBehaviour
             }
         }
 
-        Testtt(indexSprite);
+        ShowPlayer(indexSprite);
     }
     /// <summary>
-    /// Shows character tt; an owned one becomes the saved choice, an unowned one shows its price.
+    /// Shows the character at indexPlayer; an owned one becomes the saved choice, an unowned one
+    /// shows its price.
     /// </summary>
-    private void Testtt(int tt)
+    private void ShowPlayer(int indexPlayer)
     {
-        if (tt >= 0 && tt < lSprite.Count)
+        if (indexPlayer >= 0 && indexPlayer < lSprite.Count)
         {
-            imgPlayer.sprite = lSprite[tt];
-            if (PlayerPrefab.GetValuesList("Player ", tt))
+            imgPlayer.sprite = lSprite[indexPlayer];
+            if (PlayerPrefab.GetValuesList("Player ", indexPlayer))
             {
                 giaTienPlayer.SetActive(false);
-                PlayerPrefab.SetIntValues("indexPlayerChoosed", tt);
+                PlayerPrefab.SetIntValues("indexPlayerChoosed", indexPlayer);
             }
             else
             {
                 giaTienPlayer.SetActive(true);
-                txtGiaTienPlayer.text = pricePlayer[tt].ToString();
+                txtGiaTienPlayer.text = pricePlayer[indexPlayer].ToString();
             }
         }
     }
@@ -459,9 +460,9 @@ public class ShopController : MonoBehaviour
         {
             // Ticks are 100 ns, so dividing by 10000 gives milliseconds and then by 1000 gives
             // seconds, e.g. 3,000,000,000 ticks is 300000 ms, which is 300 s.
-            ulong currN = (ulong)System.DateTime.Now.Ticks - lastTime;
-            ulong ii = currN / 10000;
-            float timeCurr = (float)ii / 1000;
+            ulong elapsedTicks = (ulong)System.DateTime.Now.Ticks - lastTime;
+            ulong milliseconds = elapsedTicks / System.TimeSpan.TicksPerMillisecond;
+            float timeCurr = (float)milliseconds / 1000;
             // Past this bound enough time has gone by to fill every missing life, so health jumps
             // straight to 10.
             if (timeCurr < timeSave + (10 - currHealth - 1) * 300)
