@@ -13,7 +13,7 @@ public class TestGobal : MonoBehaviour
     /// Button codes are 1-based: 1 LEFT, 2 RIGHT, 3 JUMP. Any other code changes no state and is
     /// only logged.
     /// </summary>
-    private void SW(int eButton, string s)
+    private void HandleEvent(int eButton, string s)
     {
         switch (eButton)
         {
@@ -117,11 +117,11 @@ public class TestGobal : MonoBehaviour
             }
         }
         // Left held alone gives "TrueFalseFalse".
-        string abc = l.ToString() + r.ToString() + j.ToString();
+        string flags = l.ToString() + r.ToString() + j.ToString();
 
         Debug.LogError(s);
         // The text grows with every event until Clear is called.
-        testText.text = testText.text + " || " + abc;
+        testText.text = testText.text + " || " + flags;
     }
     public Text testText;
     public void Clear()
@@ -129,51 +129,42 @@ public class TestGobal : MonoBehaviour
         testText.text = string.Empty;
     }
     /// <summary>
-    /// Each handler passes its event word and the button code to SW.
+    /// Each handler passes its event word and the button code to HandleEvent.
     /// </summary>
     public void OnPointerEnter(int eButton)
     {
-        string s = "Enter";
-        SW(eButton, s);
+        HandleEvent(eButton, "Enter");
     }
     public void OnPointerExit(int eButton)
     {
-        string s = "Exit";
-        SW(eButton, s);
+        HandleEvent(eButton, "Exit");
     }
     public void OnPointerDown(int eButton)
     {
-        string s = "Down";
-        SW(eButton, s);
+        HandleEvent(eButton, "Down");
     }
     public void OnPointerClick(int eButton)
     {
-        string s = "Click";
-        SW(eButton, s);
+        HandleEvent(eButton, "Click");
     }
     public void OnPointerUp(int eButton)
     {
-        string s = "Up";
-        SW(eButton, s);
+        HandleEvent(eButton, "Up");
     }
     public void OnBeginDrag(int eButton)
     {
-        string s = "BDrag";
-        SW(eButton, s);
+        HandleEvent(eButton, "BDrag");
     }
     public void OnDrag(int eButton)
     {
-        string s = "Drag";
-        SW(eButton, s);
+        HandleEvent(eButton, "Drag");
     }
     public void OnEndDrag(int eButton)
     {
-        string s = "EDrag";
-        SW(eButton, s);
+        HandleEvent(eButton, "EDrag");
     }
     public void OnDrop(int eButton)
     {
-        string s = "Drop";
-        SW(eButton, s);
+        HandleEvent(eButton, "Drop");
     }
 }
