@@ -11,7 +11,7 @@ public class Player : MonoBehaviour, IDead
     public static Player Instance { get; private set; }
 
     public MovementConfig defaultMovementConfig;
-    MovementConfig activeMevementConfig;
+    MovementConfig activeMovementConfig;
 
     #region State_Class
     public State.CharacterState _currState;
@@ -69,7 +69,7 @@ public class Player : MonoBehaviour, IDead
         }
         else
         {
-            activeMevementConfig = defaultMovementConfig;
+            activeMovementConfig = defaultMovementConfig;
         }
         spriteRenderer = gameObject.GetComponent<SpriteRenderer>();
     }
@@ -78,8 +78,8 @@ public class Player : MonoBehaviour, IDead
         DeleAll.deleGetGo = GetGO;
         DeleAll.changePosPlayer = ChangePos;
         GetTrans.getTransform(transform);
-        this.maxJumpVelocity = this.activeMevementConfig.MaxJumpVelocity;
-        this.maxMoveVelocity = this.activeMevementConfig.maxMoveValocity;
+        this.maxJumpVelocity = this.activeMovementConfig.MaxJumpVelocity;
+        this.maxMoveVelocity = this.activeMovementConfig.maxMoveValocity;
         Common.IsDead = false;
         this._currState = State.CharacterState.WALL;
 
@@ -127,7 +127,7 @@ public class Player : MonoBehaviour, IDead
         switch (this._currState)
         {
             case State.CharacterState.WALL:
-                this.UpdetaStateWalK();
+                this.UpdateStateWalk();
                 break;
             case State.CharacterState.JUMP:
                 this.UpdateStateJump();
@@ -140,13 +140,13 @@ public class Player : MonoBehaviour, IDead
         }
     }
     #region Update Jump
-    void UpdetaStateWalK()
+    void UpdateStateWalk()
     {
-        if(moveForce != activeMevementConfig.moveForceStart)
-        moveForce = activeMevementConfig.moveForceStart;
+        if(moveForce != activeMovementConfig.moveForceStart)
+        moveForce = activeMovementConfig.moveForceStart;
 
-        if(maxMoveVelocity != activeMevementConfig.maxMoveValocity)
-        maxMoveVelocity = activeMevementConfig.maxMoveValocity;
+        if(maxMoveVelocity != activeMovementConfig.maxMoveValocity)
+        maxMoveVelocity = activeMovementConfig.maxMoveValocity;
 
         this.Move();
 
@@ -154,7 +154,7 @@ public class Player : MonoBehaviour, IDead
         // to WALL on the very frame the ground rays still hit.
         if (jumpTime <= 0)
         {
-            jumpTime = activeMevementConfig.jumDelay;
+            jumpTime = activeMovementConfig.jumDelay;
         }
         
         // velY is the speed from the last Move call, so this reads last frame's vertical speed.
@@ -163,9 +163,8 @@ public class Player : MonoBehaviour, IDead
             _clickBtnJumpDown = false;
             // Zeroing vertical speed first gives every jump the same height whether the hero was
             // rising or falling.
-            Vector2 velocity1 = new Vector2(rb2D.velocity.x, 0);
-            rb2D.velocity = velocity1;
-            rb2D.AddForce(new Vector2(0, 1) * activeMevementConfig.jumpForce);
+            rb2D.velocity = new Vector2(rb2D.velocity.x, 0);
+            rb2D.AddForce(new Vector2(0, 1) * activeMovementConfig.jumpForce);
             SoundManager.PlaySound("sound_jump", true);
             this._currState = State.CharacterState.JUMP;
         }
@@ -178,18 +177,18 @@ public class Player : MonoBehaviour, IDead
         }
         if (this.IsOnGround() && jumpTime <= 0)
         {
-            this.maxMoveVelocity = this.activeMevementConfig.maxMoveValocity;
+            this.maxMoveVelocity = this.activeMovementConfig.maxMoveValocity;
             this._currState = State.CharacterState.WALL;
         }
         else
         {
             if (IsOnGround())
             {
-                this.maxMoveVelocity = this.activeMevementConfig.maxMoveValocity;
+                this.maxMoveVelocity = this.activeMovementConfig.maxMoveValocity;
             }
             else
             {
-                // Air control uses fixed values; UpdetaStateWalK restores the config values on
+                // Air control uses fixed values; UpdateStateWalk restores the config values on
                 // landing.
                 this.maxMoveVelocity = 10;
                 moveForce = 1200;
@@ -338,15 +337,15 @@ public class Player : MonoBehaviour, IDead
         // Rays reach 1.1 units below the pivot, e.g. pivot at y 5 tests down to y 3.9 at the
         // centre.
         this.lengLinePlayer.y = this.lengLinePlayer.y - 1.1f;
-        var ret = (bool)Physics2D.Linecast((Vector2)this.myTrans.position, (Vector2)this.lengLinePlayer, (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position + new Vector3(1, 0, 0)), (Vector2)(this.lengLinePlayer + new Vector3(1, 0.4f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position - new Vector3(1, 0, 0)), (Vector2)(this.lengLinePlayer - new Vector3(1, -0.4f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position + new Vector3(0.75f, 0, 0)), (Vector2)(this.lengLinePlayer + new Vector3(0.75f, -0.3f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position - new Vector3(0.75f, 0, 0)), (Vector2)(this.lengLinePlayer - new Vector3(0.75f, 0.3f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position + new Vector3(0.5f, 0, 0)), (Vector2)(this.lengLinePlayer + new Vector3(0.5f, 0.1f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position - new Vector3(0.5f, 0, 0)), (Vector2)(this.lengLinePlayer - new Vector3(0.5f, -0.1f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position + new Vector3(0.25f, 0, 0)), (Vector2)(this.lengLinePlayer + new Vector3(0.25f, 0.05f, 0)), (int)this.playerMask);
-        ret |= (bool)Physics2D.Linecast((Vector2)(this.myTrans.position - new Vector3(0.25f, 0, 0)), (Vector2)(this.lengLinePlayer - new Vector3(0.25f, -0.05f, 0)), (int)this.playerMask);
+        bool ret = Physics2D.Linecast(this.myTrans.position, this.lengLinePlayer, this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position + new Vector3(1, 0, 0), this.lengLinePlayer + new Vector3(1, 0.4f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position - new Vector3(1, 0, 0), this.lengLinePlayer - new Vector3(1, -0.4f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position + new Vector3(0.75f, 0, 0), this.lengLinePlayer + new Vector3(0.75f, -0.3f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position - new Vector3(0.75f, 0, 0), this.lengLinePlayer - new Vector3(0.75f, 0.3f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position + new Vector3(0.5f, 0, 0), this.lengLinePlayer + new Vector3(0.5f, 0.1f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position - new Vector3(0.5f, 0, 0), this.lengLinePlayer - new Vector3(0.5f, -0.1f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position + new Vector3(0.25f, 0, 0), this.lengLinePlayer + new Vector3(0.25f, 0.05f, 0), this.playerMask);
+        ret |= Physics2D.Linecast(this.myTrans.position - new Vector3(0.25f, 0, 0), this.lengLinePlayer - new Vector3(0.25f, -0.05f, 0), this.playerMask);
         Common.IsGrounded = ret;
         return Common.IsGrounded;
     }
@@ -496,8 +495,8 @@ public class Player : MonoBehaviour, IDead
             // DateTime ticks are 100 ns, so a clock set back before the stamp underflows the
             // unsigned difference into a huge wait.
             ulong diff = (ulong)DateTime.Now.Ticks - localLastTime; //chênh lệch thời gian
-            ulong m = diff / TimeSpan.TicksPerMillisecond;  // thời gian tính theo mili giây
-            float secondWait = (float)m / 1000.0f;  // thời gian tính theo giây
+            ulong milliseconds = diff / TimeSpan.TicksPerMillisecond;  // thời gian tính theo mili giây
+            float secondWait = (float)milliseconds / 1000.0f;  // thời gian tính theo giây
 
             Debug.Log("secondWait: " + secondWait);
             Debug.Log("localTimer + ((10 - currHealth - 1) * 300.0f): " + (localTimer + (10 - localCurrHealth - 1) * 300.0f));
