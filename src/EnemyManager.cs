@@ -7,14 +7,14 @@ public class EnemyManager : MonoBehaviour, IModeAttack, IEffectType
 		{
 			// With no config the component is disabled, so FixedUpdate never runs with zero
 			// torque.
-			base.enabled = false;
+			this.enabled = false;
 		}
 		else
 		{
 			this.activeMovementEnemyConfig = this.defaultMovementEnemyConfig;
 		}
-		this.rb2D = base.gameObject.GetComponent<Rigidbody2D>();
-		this.myTrans = base.gameObject.transform;
+		this.rb2D = this.gameObject.GetComponent<Rigidbody2D>();
+		this.myTrans = this.gameObject.transform;
 	}
 	private void Start()
 	{
@@ -35,10 +35,9 @@ public class EnemyManager : MonoBehaviour, IModeAttack, IEffectType
 	{
 		// Casts two units opposite vecHuong; any hit on enemyMask reverses both direction and
 		// torque sign together so they stay in step.
-		bool flag = Physics2D.Linecast(this.myTrans.position, this.myTrans.position - this.vecHuong * 2f, this.enemyMask);
-		if (flag)
+		if (Physics2D.Linecast(this.myTrans.position, this.myTrans.position - this.vecHuong * 2f, this.enemyMask))
 		{
-			this.vecHuong.x = this.vecHuong.x * -1f;
+			this.vecHuong.x *= -1f;
 			this.forceTorque *= -1f;
 		}
 		this.rb2D.AddTorque(this.forceTorque);

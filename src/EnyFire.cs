@@ -60,7 +60,7 @@ public class EnyFire : MonoBehaviour, IModeAttack, IEffectType
         bool isGrounded = Physics2D.Linecast(lineCastPos, lineCastPos + Vector2.down, enemyMask);
         // Probes 0.1 units ahead. A hit adds 180 to the yaw, which reverses right and so the sign
         // of the velocity below.
-        bool isBlocked = Physics2D.Linecast(lineCastPos, lineCastPos - (Vec3toVec2.toVector2(myTrans.right)) * 0.1f, enemyMask);
+        bool isBlocked = Physics2D.Linecast(lineCastPos, lineCastPos - myTrans.right.toVector2() * 0.1f, enemyMask);
         if (isBlocked)
         {
             Vector3 curRot = myTrans.eulerAngles;

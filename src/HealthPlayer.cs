@@ -25,10 +25,10 @@ public class HealthPlayer : MonoBehaviour
             SoundManager.PlaySound("sound_fallOnWater", true);
             player.Deaded();
         }
-        IEffectType i = col.gameObject.GetComponent<IEffectType>();
-        if (i != null)
+        IEffectType effectType = col.gameObject.GetComponent<IEffectType>();
+        if (effectType != null)
         {
-            switch (i.TypeEffect())
+            switch (effectType.TypeEffect())
             {
                 case EEffectType.NORMAL:
                     break;
@@ -44,10 +44,10 @@ public class HealthPlayer : MonoBehaviour
     }
     private void OnCollisionEnter2D(Collision2D coll)
     {
-        IEffectType i = coll.gameObject.GetComponent<IEffectType>();
-        if (i != null)
+        IEffectType effectType = coll.gameObject.GetComponent<IEffectType>();
+        if (effectType != null)
         {
-            switch (i.TypeEffect())
+            switch (effectType.TypeEffect())
             {
                 case EEffectType.NORMAL:
                     rb2D.velocity = Vector2.zero;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Runtime.CompilerServices;
 
 public static class Vec3toVec2 {
     /// <summary>

@@ -15,7 +15,7 @@ public class WallBegin : MonoBehaviour
         vecDu.y = 10;
 
         // The left wall's x becomes the level's minimum x.
-        Common.minXAndY.x = Vec3toVec2.toVector2(trans.position).x;
+        Common.minXAndY.x = trans.position.toVector2().x;
 
     }
 
