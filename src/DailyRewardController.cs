@@ -36,7 +36,7 @@ public class DailyRewardController : MonoBehaviour
 	}
 	public void CheckGift()
 	{
-		int intValues = PlayerPrefab.GetIntValues("countDay");
+		int countDay = PlayerPrefab.GetIntValues("countDay");
 		PlayerPrefab.AddList2("bDay", 1, true, "lbDay");
 		Debug.Log("countList: " + PlayerPrefab.countList("lbDay"));
 		for (int i = 0; i < PlayerPrefab.countList("lbDay"); i++)
@@ -46,24 +46,24 @@ public class DailyRewardController : MonoBehaviour
 				this.lBtnCliam[i].SetActive(true);
 			}
 		}
-		// intValues is read before the list update above, so it indexes the button for the next
+		// countDay is read before the list update above, so it indexes the button for the next
 		// unclaimed day; the 6 cap keeps it within seven buttons. With no day claimed yet, the list
 		// update above has already claimed the first day, so the branch only records that claim.
-		if (PlayerPrefab.GetIntValues("countDay") <= 6 && (intValues == 0 || this.CheckNewGift() && !this.lBtnCliam[intValues].activeSelf))
+		if (PlayerPrefab.GetIntValues("countDay") <= 6 && (countDay == 0 || this.CheckNewGift() && !this.lBtnCliam[countDay].activeSelf))
 		{
-			this.lBtnCliam[intValues].SetActive(true);
-			PlayerPrefab.AddList2("bDay", intValues + 1, true, "lbDay");
-			PlayerPrefab.SetIntValues("countDay", intValues + 1);
+			this.lBtnCliam[countDay].SetActive(true);
+			PlayerPrefab.AddList2("bDay", countDay + 1, true, "lbDay");
+			PlayerPrefab.SetIntValues("countDay", countDay + 1);
 			PlayerPrefab.SetStringValues("lastTimeReward", DateTime.Now.Ticks.ToString());
 		}
 	}
 	private bool CheckNewGift()
 	{
-		string stringValues = PlayerPrefab.GetStringValues("lastTimeReward");
-		if (stringValues != string.Empty)
+		string lastTimeReward = PlayerPrefab.GetStringValues("lastTimeReward");
+		if (lastTimeReward != string.Empty)
 		{
 			// The stored string is DateTime ticks; a non-numeric value makes long.Parse throw.
-			long ticks = long.Parse(stringValues);
+			long ticks = long.Parse(lastTimeReward);
 			this.lastGiftDateTime = new DateTime(ticks);
 			// Calendar dates are compared, so any later day, across a month or year end, is a new day.
 			return DateTime.Now.Date > this.lastGiftDateTime.Date;
