@@ -30,8 +30,7 @@ public class HomeControler : MonoBehaviour
             {
                 // AddComponent runs Awake at once, and Awake assigns instance, so the getter
                 // returns the new component.
-                GameObject gk = new GameObject("HomeController");
-                gk.AddComponent<HomeControler>();
+                new GameObject("HomeController").AddComponent<HomeControler>();
             }
 
             return instance;
@@ -95,7 +94,7 @@ public class HomeControler : MonoBehaviour
     void Start()
     {
         // Fades the cover panel from 0.8 alpha to fully clear over one second.
-        LeanTween.alpha(panelChe.GetComponent<RectTransform>(), 0.0f, 1.0f).setFrom(0.8f);
+        LeanTween.alpha(panelChe, 0.0f, 1.0f).setFrom(0.8f);
 
         // Runs only on the first launch because the flag is set inside: it seeds the defaults,
         // turns sound on and shows the welcome dialog.

@@ -72,10 +72,9 @@ public class MainController : MonoBehaviour
         if (!isDebug)
         {
             Clear();
-            string path = Application.dataPath + "/Resources/AssetsData/level " + indexMap + ".asset";
             // Expects a Resources asset named "AssetsData/level N" for every level, for example
             // "AssetsData/level 7". Resources.Load returns null when the asset is absent.
-            AssetLevelData config = Resources.Load<AssetLevelData>("AssetsData/level " + indexMap + "");
+            AssetLevelData config = Resources.Load<AssetLevelData>("AssetsData/level " + indexMap);
 
             foreach (LevelObject objData in config.GetAllObjects())
             {

@@ -104,14 +104,11 @@ public class PlayerPrefab : MonoBehaviour
     #region boolValues_Perpenent
     public static bool GetBoolValues(string name)
     {
-        bool ret = false;
-        ret = (GetIntValues(name) == 1);
-        return ret;
+        return GetIntValues(name) == 1;
     }
     public static void SetBoolValues(string name, bool status)
     {
-        int setInt = (status == true) ? 1 : 0;
-        SetIntValues(name, setInt);
+        SetIntValues(name, status ? 1 : 0);
     }
     #endregion
 
