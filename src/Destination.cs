@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 
 public class Destination : MonoBehaviour
 {
-    public static int currLevel;
+    public static int indexScene;
 
     StarDisPlay starDisPlay;
     MainController mainController;
@@ -28,9 +28,8 @@ public class Destination : MonoBehaviour
 
     void Start()
     {
-        // This field holds the scene build index and is read only by ReLoadLevel. Level progress
-        // uses Common.currLevel.
-        Destination.currLevel = SceneManager.GetActiveScene().buildIndex;
+        // Read only by ReLoadLevel. Level progress uses Common.currLevel.
+        Destination.indexScene = SceneManager.GetActiveScene().buildIndex;
     }
 
     private void OnTriggerEnter2D(Collider2D coll)
@@ -53,7 +52,7 @@ public class Destination : MonoBehaviour
 
     public static void ReLoadLevel()
     {
-        SceneManager.LoadScene(currLevel);
+        SceneManager.LoadScene(indexScene);
         Time.timeScale = 1;
     }
 
