@@ -130,7 +130,6 @@ namespace UnityEngine
     public static class Application
     {
         public static int targetFrameRate = -1;
-        public static string dataPath => "Assets";
 
         /// <summary>The environment variable UNITY_PERSISTENT_DATA_PATH points it elsewhere.</summary>
         public static string persistentDataPath
